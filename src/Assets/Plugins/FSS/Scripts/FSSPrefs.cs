@@ -1,0 +1,9 @@
+using UnityEngine;
+
+namespace FSS
+{
+public static class FSSPrefs
+{
+	public const string HighScore = "dolphinsvssharks.HighScore";
+}
+}

@@ -1,0 +1,14 @@
+using UnityEngine;
+using UnityEngine.UI;
+
+namespace FSS
+{
+public class FSSUpdateKillsText : MonoBehaviour 
+{
+	void Update () 
+	{
+		GetComponent<Text>().text = FSSPrefabManager.Instance.NumKills.ToString();
+	}
+
+}
+}
