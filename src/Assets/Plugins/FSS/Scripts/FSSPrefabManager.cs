@@ -393,6 +393,11 @@ public class FSSPrefabManager : MonoBehaviour
 	{
 		_gameUI.Mode = GameUI.GameMode.MainMenu;
 		Time.timeScale = 1f;
+
+		if(_playerController)
+		{
+			_playerController.Active = true; // reactivate player control
+		}
 	}
 
 	public void LoadGame()
@@ -421,6 +426,7 @@ public class FSSPrefabManager : MonoBehaviour
 
 	public void OnGameOver()
 	{
+		ShowGameOverMenu();
 	}
 
 	public FlightView View
