@@ -43,6 +43,12 @@ public class JobTests
 		return string.Join(" ", new[] { FSSTags.MenuPanel, FSSTags.HUDPanel, FSSTags.PauseMenuPanel, FSSTags.GameOverPanel }.Where(t => Tagged(t).activeSelf));
 	}
 
+	// whether the object carrying T holds a clone of prefab
+	static bool Holds<T>(GameObject prefab) where T : Component
+	{
+		return Engine.Objects.Any(g => g.name == prefab.name + "(Clone)" && g.transform.parent == Object.FindObjectOfType<T>().transform);
+	}
+
 	int Printed(string call)
 	{
 		return Regex.Matches(output.ToString(), Regex.Escape(call)).Count;
@@ -126,11 +132,6 @@ public class JobTests
 		Assert.True(rig.GetComponent<AudioSource>().isPlaying);
 		Assert.Same(m.PlayerHitSFX, rig.GetComponent<DamageManager>().HitSound[0]);
 		Assert.Same(m.PlayerHitSFX, rig.GetComponent<FlightOnHit>().SoundOnHit[0]);
-	}
-
-	static bool Holds<T>(GameObject prefab) where T : Component
-	{
-		return Engine.Objects.Any(g => g.name == prefab.name + "(Clone)" && g.transform.parent == Object.FindObjectOfType<T>().transform);
 	}
 
 	[Fact]
