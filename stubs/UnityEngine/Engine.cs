@@ -17,7 +17,7 @@ public static class Engine
 
 	public static IEnumerable<GameObject> Objects
 	{
-		get { return objects.Where(g => g).ToList(); }
+		get { return objects.ToList(); }
 	}
 
 	public static IEnumerable<GameObject> Roots
@@ -56,8 +56,7 @@ public static class Engine
 	// destroys every object and sets the globals back to their start values
 	public static void Reset()
 	{
-		objects.ForEach(Kill);
-		objects.Clear();
+		objects.ToList().ForEach(Kill);
 		doomed.Clear();
 		Input.down.Clear();
 		PlayerPrefs.ints.Clear();
@@ -98,6 +97,7 @@ public static class Engine
 		o.destroyed = true;
 		if(o is GameObject g)
 		{
+			objects.Remove(g);
 			g.transform.parent = null;
 			foreach(Transform child in g.transform)
 			{
