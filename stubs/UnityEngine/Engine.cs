@@ -56,7 +56,7 @@ public static class Engine
 	// destroys every object and sets the globals back to their start values
 	public static void Reset()
 	{
-		objects.ToList().ForEach(Kill);
+		Roots.ToList().ForEach(Kill);
 		doomed.Clear();
 		Input.down.Clear();
 		PlayerPrefs.ints.Clear();
