@@ -1,4 +1,4 @@
-// One short test a job of ../shared/JOBS.md, through the example's scenes and the FSS classes they hold.
+// One short test for each thing the game does, through the example's scenes and the FSS classes they hold.
 using System;
 using System.IO;
 using System.Linq;
@@ -9,12 +9,12 @@ using UnityEngine.UI;
 using Xunit;
 using Object = UnityEngine.Object;
 
-public class JobTests
+public class GameTests
 {
 	readonly StringWriter output = new StringWriter();
 
 	// each test: every earlier object destroyed, the globals at their start values, a saved high score of 5, then level 0 and a frame
-	public JobTests()
+	public GameTests()
 	{
 		Console.SetOut(output);
 		Engine.Reset();
